@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// Moves the camera through Campoint2 and Campoint3 after Campoint1, one per second, then passes
+/// control to camfollow.
+/// </summary>
+public class Intro : MonoBehaviour {
+	private int i = 1;
+	// Use this for initialization
+	void Start () {
+		transform.position = GameObject.Find("Campoint1").transform.position;
+		transform.LookAt(GameObject.FindWithTag("Playerbody").transform );
+		InvokeRepeating("Changecam",1f,1f);
+	}
+	void Changecam () {
+		i = i + 1;
+		if(i<4){
+			transform.position = GameObject.Find("Campoint"+i).transform.position;
+			transform.LookAt(GameObject.FindWithTag("Playerbody").transform );
+		}
+		// At 4 camfollow takes over and this script disables itself, which stops the repeating
+		// Changecam calls.
+		if(i==4){
+			GetComponent<camfollow>().enabled = true;
+			GetComponent<Intro>().enabled = false;
+		}
+	}
+
+	
+}
