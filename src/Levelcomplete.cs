@@ -59,6 +59,8 @@ public class Levelcomplete : MonoBehaviour {
 		
 		
 		Levelscore.GetComponent<GUIText>().text =  ""+Leveltarget.mee.Levelscore;
+		// Marks the win, so a late fail of this level does not cover it.
+		PlayerPrefs.SetString("isLevelCompleted","true");
 		
 		if(Leveltarget.currentlevel==PlayerPrefs.GetInt(gameEnum.LevelsUnlocked)){
 			

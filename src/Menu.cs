@@ -104,6 +104,7 @@ public class Menu : MonoBehaviour {
         print(" add in Menu For Level complete");
 
         if (gameConfigs.mee) {
+            gameConfigs.mee.runActions(gameConfigs.LEVELCOMPLETE_page, 2);
         }
 
       
@@ -317,6 +318,9 @@ public class Menu : MonoBehaviour {
 		}
 	}
     void ShowPopup() {
+        if (gameConfigs.mee) {
+            gameConfigs.mee.runActions(gameConfigs.MENU_page, 2);
+        }
     }
     /// <summary>
     /// Restores the main menu. Players without the no-ads purchase are counted, and every third
