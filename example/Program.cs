@@ -57,7 +57,7 @@ public static class Program {
 			Show(words[1]);
 			break;
 		case "prefs":
-			foreach (var pref in PlayerPrefs.saved) Console.WriteLine(pref.Key + " = " + pref.Value);
+			foreach (var pref in PlayerPrefs.saved) Console.WriteLine(pref.Key + " = " + pref.Value.ToString().Replace("\n", "\\n"));
 			break;
 		default:
 			Console.WriteLine("unknown command: " + line);
