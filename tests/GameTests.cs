@@ -273,7 +273,10 @@ public class GameTests {
 		Assert.False(OnScreen("Home"));
 		Assert.Equal("", PlayerPrefs.GetString("isLevelFailed"));
 
+		Screen.width = 640;
 		Run("tap Restart", "wait 0.1", "fail", "wait 1");
+		var home = GameObject.Find("Home").GetComponent<GUITexture>().pixelInset;
+		Assert.Equal((80f, 40f), (home.width, home.height));
 		Assert.Equal(10f, At("Accel").x);
 		Assert.Equal(10f, At("Basetexture").x);
 		Assert.Equal("true", PlayerPrefs.GetString("isLevelFailed"));
