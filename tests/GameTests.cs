@@ -114,7 +114,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void PlayOpensTheLevelsWhichPageAndGoHome() {
+	public void PlayOpensTheLevelsPageWhoseArrowsPageTheLevels() {
 		Run("load Menu", "wait 4", "tap Play", "wait 2");
 		Assert.True(OnScreen("Level1"));
 		Assert.False(OnScreen("Level6"));
