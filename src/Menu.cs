@@ -441,7 +441,7 @@ public class Menu : MonoBehaviour {
         }
         if(!PlayerPrefs.HasKey(gameEnum.Money))
 		{
-            PlayerPrefs.SetString(gameEnum.Money, "0");
+            PlayerPrefs.SetInt(gameEnum.Money, 0);
 		}
 
 	}

@@ -62,7 +62,7 @@ public class GameTests {
 		Assert.Equal(1, PlayerPrefs.GetInt(gameEnum.LevelsUnlocked));
 		Assert.Equal("true", PlayerPrefs.GetString(gameEnum.Train1unlocked));
 		Assert.Equal("false", PlayerPrefs.GetString(gameEnum.Train5unlocked));
-		Assert.Equal("0", PlayerPrefs.GetString(gameEnum.Money));
+		Assert.Equal<object>(0, PlayerPrefs.saved[gameEnum.Money]);
 		foreach (var name in new[] { "Play", "Settings", "Money", "Achievements", "Leaderboard", "Moregames", "Footerup", "Footerdown", "No_ads" })
 			Assert.True(OnScreen(name), name);
 		Assert.Equal(0.99f, At("Cash").y, 3);
