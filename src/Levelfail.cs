@@ -18,12 +18,9 @@ public class Levelfail : MonoBehaviour {
 			foreach (Transform child in transform)
 			{
 				
-				var x = child.GetComponent<GUITexture>().pixelInset;
-				var xval = x.width;
-				var y = child.GetComponent<GUITexture>().pixelInset;
 				// Sets Guitexscale.ydashval and zval from the child's designed size against a
 				// 1280x720 layout before the inset below uses them.
-				Guitexscale.buttoncalculations(xval,y.height,1280f,720f);
+				Guitexscale.buttoncalculations(child.GetComponent<GUITexture>().pixelInset.width,child.GetComponent<GUITexture>().pixelInset.height,1280f,720f);
 				
 				
 				child.GetComponent<GUITexture>().pixelInset = new Rect (0,0,(Screen.width/Guitexscale.ydashval),(Screen.width/Guitexscale.zval));
