@@ -14,10 +14,10 @@ public class Levelcomplete : MonoBehaviour {
 	
 	void GuiTextureSizer(GUITexture guitextureName, float textureWidth, float textureHeight){
 		guitextureName.pixelInset = new Rect(
-			(float)0,
-			(float)0,
-			(float)Screen.width * (float) (textureWidth / buildTexPageWidth),
-			(float)Screen.height * (float) (textureHeight / buildTexPageHeight));
+			0,
+			0,
+			Screen.width * (textureWidth / buildTexPageWidth),
+			Screen.height * (textureHeight / buildTexPageHeight));
 		
 	}	
 	// Use this for initialization
@@ -28,10 +28,9 @@ public class Levelcomplete : MonoBehaviour {
 		Cash = GameObject.Find ("Cash");
 		
 		
-		foreach(Transform childg in Levelgroup){
-			float index= childg.GetComponent<GUITexture>().pixelInset.width;
-			Guitexscale.buttoncalculations(index,childg.GetComponent<GUITexture>().pixelInset.height,1280.0f,720.0f);
-			childg.GetComponent<GUITexture>().pixelInset = new Rect (0,0,Screen.width/Guitexscale.ydashval,Screen.width/Guitexscale.zval);
+		foreach(Transform child in Levelgroup){
+			Guitexscale.buttoncalculations(child.GetComponent<GUITexture>().pixelInset.width,child.GetComponent<GUITexture>().pixelInset.height,1280.0f,720.0f);
+			child.GetComponent<GUITexture>().pixelInset = new Rect (0,0,Screen.width/Guitexscale.ydashval,Screen.width/Guitexscale.zval);
 		}
 		
 		iTween.FadeTo(GameObject.Find ("Bg").gameObject,iTween.Hash("alpha",0.5,"time",0.1f,"delay",0.1,"easetype", "easeInExpo"));
