@@ -63,8 +63,7 @@ public class Menu : MonoBehaviour {
             Upgradepage.mee.Upgradeup();
             // The next level is the one after the level just played, so finishing level 4 selects
             // level 5.
-            int num = Leveltarget.currentlevel + 1;
-            Levelnumber = num;
+            Levelnumber = Leveltarget.currentlevel + 1;
             // The flag is cleared here so the next plain return to the menu shows the normal intro
             // animation.
             islevelcomplete = false;
