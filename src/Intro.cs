@@ -5,7 +5,7 @@ using UnityEngine;
 /// control to camfollow.
 /// </summary>
 public class Intro : MonoBehaviour {
-	private int i = 1;
+	private int campoint = 1;
 	// Use this for initialization
 	void Start () {
 		transform.position = GameObject.Find("Campoint1").transform.position;
@@ -13,14 +13,14 @@ public class Intro : MonoBehaviour {
 		InvokeRepeating("Changecam",1f,1f);
 	}
 	void Changecam () {
-		i = i + 1;
-		if(i<4){
-			transform.position = GameObject.Find("Campoint"+i).transform.position;
+		campoint = campoint + 1;
+		if(campoint<4){
+			transform.position = GameObject.Find("Campoint"+campoint).transform.position;
 			transform.LookAt(GameObject.FindWithTag("Playerbody").transform );
 		}
 		// At 4 camfollow takes over and this script disables itself, which stops the repeating
 		// Changecam calls.
-		if(i==4){
+		if(campoint==4){
 			GetComponent<camfollow>().enabled = true;
 			GetComponent<Intro>().enabled = false;
 		}
