@@ -18,8 +18,8 @@ public class Intro : MonoBehaviour {
 			transform.position = GameObject.Find("Campoint"+campoint).transform.position;
 			transform.LookAt(GameObject.FindWithTag("Playerbody").transform );
 		}
-		// At 4 camfollow takes over and this script disables itself, which stops the repeating
-		// Changecam calls.
+		// At 4 camfollow takes over and this script disables itself; the repeating Changecam
+		// calls go on, but past 4 they change nothing.
 		if(campoint==4){
 			GetComponent<camfollow>().enabled = true;
 			GetComponent<Intro>().enabled = false;

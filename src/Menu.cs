@@ -273,7 +273,7 @@ public class Menu : MonoBehaviour {
 						iTween.FadeTo (GameObject.Find ("Levelnext"), iTween.Hash ("alpha", 0.5, "time", 0.2, "delay", 0.2, "easetype", "easeOutExpo"));
 				}
 		// A purchase is only considered while the buy button has a texture assigned;
-		// Trainenginechange presumably clears it when nothing is for sale.
+		// Trainenginechange clears it once the chosen train is owned.
 		if (GameObject.Find("Upgradebuy").GetComponent<GUITexture>().GetScreenRect().Contains(pos) && GameObject.Find("Upgradebuy").GetComponent<GUITexture>().texture!=null)
 		{
             print("In buy"+ PlayerPrefs.GetInt(gameEnum.Money)  + " train 2" + PlayerPrefs.GetString(gameEnum.Train2unlocked));
