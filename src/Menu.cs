@@ -68,7 +68,7 @@ public class Menu : MonoBehaviour {
             // animation.
             islevelcomplete = false;
         }
-        Fadein();
+        Fadeout();
         Cash.GetComponent<GUIText>().text = "" + PlayerPrefs.GetInt(gameEnum.Money);
         print("Levels" + Levelnumber);
 
@@ -382,7 +382,7 @@ public class Menu : MonoBehaviour {
 	/// Makes the level, upgrade and train-selection elements invisible at start, since they share
 	/// the screen with the menu and should only appear when their screen is shown.
 	/// </summary>
-	void Fadein()
+	void Fadeout()
 	{
 		iTween.FadeTo(GameObject.Find("Facebook"), iTween.Hash("alpha", 0.5f, "time", 1, "dealy", 0.01, "easetype", "easeOutExpo"));
 		iTween.FadeTo(GameObject.Find("Levelplay"), iTween.Hash("alpha",0, "time",0.1f , "delay", 0.25f, "easetype", "easeOutExpo"));
